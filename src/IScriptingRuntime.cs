@@ -77,7 +77,7 @@ namespace robocode
         ulong? RegisterRoutine(ScriptHandle handle, IEnumerator routine);
 
         // cancel execution of a coroutine
-        bool UnregisterRoutine(ScriptHandle hanndle, ulong taskId);
+        bool UnregisterRoutine(ScriptHandle handle, ulong taskId);
 
         // set the script's post-execution signal
         void SetScriptSignal(ScriptHandle handle, float signal);
@@ -170,7 +170,7 @@ namespace robocode
         /// </summary>
         public ulong? RegisterRoutine(ScriptHandle handle, IEnumerator routine) { return null; }
 
-        public bool UnregisterRoutine(ScriptHandle hanndle, ulong taskId) { return false; }
+        public bool UnregisterRoutine(ScriptHandle handle, ulong taskId) { return false; }
 
         public void SetScriptSignal(ScriptHandle handle, float signal) { }
 
